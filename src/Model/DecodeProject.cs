@@ -76,13 +76,16 @@ namespace StenShare.Model
                     PixelFormat.Format24bppRgb);
 
                 // get source bytes
-                int bytes = mapSource.Stride * mapSource.Height;
+                int bytes = workPicture.Width * 3;
 
                 // Stride may include row padding, e.g. 10 px wide gives 30 data bytes padded to a
-                // 32-byte stride, so padding bytes are carriers too.
-                pixels = new byte[bytes];
+                // 32-byte stride; PNG does not keep padding, so only each row's data bytes are carriers.
+                pixels = new byte[bytes * mapSource.Height];
 
-                Marshal.Copy(mapSource.Scan0, pixels, 0, bytes);
+                for (int row = 0; row < mapSource.Height; row++)
+                {
+                    Marshal.Copy(mapSource.Scan0 + row * mapSource.Stride, pixels, row * bytes, bytes);
+                }
             }
             finally
             {
@@ -101,7 +104,7 @@ namespace StenShare.Model
 
             byte[] sumBytes = BinaryHelper.DecodeLSB(pixels, 0, 20, 1);
             // The first 160 carrier bytes hold a 20-byte SHA1 of every byte after them, including
-            // padding and high bits, so any change past them fails the check.
+            // high bits, so any change past them fails the check.
             byte[] endHash = SHA1.Create().ComputeHash(pixels, 160, pixels.Length - 160);
 
             if (!sumBytes.SequenceEqual(endHash))
