@@ -294,30 +294,30 @@ namespace StenShare.Controls
         /// <param name="e">Event Arguments</param>
         private void btnSaveAs_Click(Object sender, EventArgs e)
         {
-            SaveFileDialog Dialog;
-
-            Dialog = new SaveFileDialog();
-            // The file is always written as PNG, even when "All Files" is chosen or another
-            // extension is typed.
-            Dialog.Filter = "PNG Files (*.png)|*.png|All Files (*.*)|*.*";
-
-            // Cancelling the dialog leaves ResultSaved as it was.
-            if (Dialog.ShowDialog(this.FindForm()) != DialogResult.OK)
+            using (SaveFileDialog Dialog = new SaveFileDialog())
             {
-                return;
-            }
+                // The file is always written as PNG, even when "All Files" is chosen or another
+                // extension is typed.
+                Dialog.Filter = "PNG Files (*.png)|*.png|All Files (*.*)|*.*";
 
-            try
-            {
-                // Reset first so that a failed save over an earlier success still counts as
-                // unsaved.
-                ResultSaved = false;
-                Project.Result.Save(Dialog.FileName, ImageFormat.Png);
-                ResultSaved = true;
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(this.FindForm(), ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                // Cancelling the dialog leaves ResultSaved as it was.
+                if (Dialog.ShowDialog(this.FindForm()) != DialogResult.OK)
+                {
+                    return;
+                }
+
+                try
+                {
+                    // Reset first so that a failed save over an earlier success still counts as
+                    // unsaved.
+                    ResultSaved = false;
+                    Project.Result.Save(Dialog.FileName, ImageFormat.Png);
+                    ResultSaved = true;
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(this.FindForm(), ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }
         }
 

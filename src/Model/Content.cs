@@ -73,9 +73,12 @@ namespace StenShare.Model
                 }
             }
 
-            if (SHA1.Create().ComputeHash(Result).SequenceEqual(Hash))
+            using (SHA1 Sha = SHA1.Create())
             {
-                Data = Result;
+                if (Sha.ComputeHash(Result).SequenceEqual(Hash))
+                {
+                    Data = Result;
+                }
             }
         }
 

@@ -105,7 +105,12 @@ namespace StenShare.Model
             byte[] sumBytes = BinaryHelper.DecodeLSB(pixels, 0, 20, 1);
             // The first 160 carrier bytes hold a 20-byte SHA1 of every byte after them, including
             // high bits, so any change past them fails the check.
-            byte[] endHash = SHA1.Create().ComputeHash(pixels, 160, pixels.Length - 160);
+            byte[] endHash;
+
+            using (SHA1 hash = SHA1.Create())
+            {
+                endHash = hash.ComputeHash(pixels, 160, pixels.Length - 160);
+            }
 
             if (!sumBytes.SequenceEqual(endHash))
             {
