@@ -43,12 +43,12 @@ namespace StenShare.Controls
         /// <summary>
         /// Source Picture Label
         /// </summary>
-        private Label label3;
+        private Label lblOriginal;
 
         /// <summary>
         /// Result Picture Label
         /// </summary>
-        private Label label2;
+        private Label lblResult;
 
         /// <summary>
         /// Result Picture Box
@@ -91,8 +91,8 @@ namespace StenShare.Controls
             btnSaveAs = new System.Windows.Forms.Button();
             btnCancel = new System.Windows.Forms.Button();
             picPicture = new System.Windows.Forms.PictureBox();
-            label3 = new System.Windows.Forms.Label();
-            label2 = new System.Windows.Forms.Label();
+            lblOriginal = new System.Windows.Forms.Label();
+            lblResult = new System.Windows.Forms.Label();
             picResult = new System.Windows.Forms.PictureBox();
             ((System.ComponentModel.ISupportInitialize)(picPicture)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(picResult)).BeginInit();
@@ -152,28 +152,28 @@ namespace StenShare.Controls
             picPicture.TabIndex = 10;
             picPicture.TabStop = false;
             // 
-            // label3
+            // lblOriginal
             // 
-            label3.Font = new System.Drawing.Font("Cambria", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            label3.Location = new System.Drawing.Point(8, 44);
-            label3.Margin = new System.Windows.Forms.Padding(8, 4, 8, 4);
-            label3.Name = "label3";
-            label3.Size = new System.Drawing.Size(304, 24);
-            label3.TabIndex = 1;
-            label3.Text = "Original Picture";
-            label3.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            lblOriginal.Font = new System.Drawing.Font("Cambria", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            lblOriginal.Location = new System.Drawing.Point(8, 44);
+            lblOriginal.Margin = new System.Windows.Forms.Padding(8, 4, 8, 4);
+            lblOriginal.Name = "lblOriginal";
+            lblOriginal.Size = new System.Drawing.Size(304, 24);
+            lblOriginal.TabIndex = 1;
+            lblOriginal.Text = "Original Picture";
+            lblOriginal.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
-            // label2
+            // lblResult
             // 
-            label2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            label2.Font = new System.Drawing.Font("Cambria", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            label2.Location = new System.Drawing.Point(424, 44);
-            label2.Margin = new System.Windows.Forms.Padding(8, 4, 8, 4);
-            label2.Name = "label2";
-            label2.Size = new System.Drawing.Size(304, 24);
-            label2.TabIndex = 2;
-            label2.Text = "Result Picture";
-            label2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            lblResult.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            lblResult.Font = new System.Drawing.Font("Cambria", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            lblResult.Location = new System.Drawing.Point(424, 44);
+            lblResult.Margin = new System.Windows.Forms.Padding(8, 4, 8, 4);
+            lblResult.Name = "lblResult";
+            lblResult.Size = new System.Drawing.Size(304, 24);
+            lblResult.TabIndex = 2;
+            lblResult.Text = "Result Picture";
+            lblResult.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // picResult
             // 
@@ -195,9 +195,9 @@ namespace StenShare.Controls
             this.BackgroundImage = global::StenShare.Properties.Resources.Back01;
             this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.Controls.Add(label2);
+            this.Controls.Add(lblResult);
             this.Controls.Add(picResult);
-            this.Controls.Add(label3);
+            this.Controls.Add(lblOriginal);
             this.Controls.Add(picPicture);
             this.Controls.Add(btnCancel);
             this.Controls.Add(btnSaveAs);
