@@ -61,8 +61,6 @@ namespace StenShare.Model
         {
             // Returns null on success with Result set; otherwise returns a message for the user.
             // Picture must be non-null.
-            Bitmap workPicture = Picture;
-
             byte[] pixels = null;
 
             BitmapData mapSource = null;
@@ -70,13 +68,13 @@ namespace StenShare.Model
             try
             {
                 // lock bits of source image
-                mapSource = workPicture.LockBits(
-                    new Rectangle(0, 0, workPicture.Width, workPicture.Height),
+                mapSource = Picture.LockBits(
+                    new Rectangle(0, 0, Picture.Width, Picture.Height),
                     ImageLockMode.ReadWrite,
                     PixelFormat.Format24bppRgb);
 
                 // get source bytes
-                int bytes = workPicture.Width * 3;
+                int bytes = Picture.Width * 3;
 
                 // Stride may include row padding, e.g. 10 px wide gives 30 data bytes padded to a
                 // 32-byte stride; PNG does not keep padding, so only each row's data bytes are carriers.
@@ -92,7 +90,7 @@ namespace StenShare.Model
                 // unlock bits
                 if (mapSource != null)
                 {
-                    workPicture.UnlockBits(mapSource);
+                    Picture.UnlockBits(mapSource);
                 }
             }
 
