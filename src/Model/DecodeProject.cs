@@ -74,15 +74,15 @@ namespace StenShare.Model
                     PixelFormat.Format24bppRgb);
 
                 // get source bytes
-                int bytes = Picture.Width * 3;
+                int rowBytes = Picture.Width * 3;
 
                 // Stride may include row padding, e.g. 10 px wide gives 30 data bytes padded to a
                 // 32-byte stride; PNG does not keep padding, so only each row's data bytes are carriers.
-                pixels = new byte[bytes * mapSource.Height];
+                pixels = new byte[rowBytes * mapSource.Height];
 
                 for (int row = 0; row < mapSource.Height; row++)
                 {
-                    Marshal.Copy(mapSource.Scan0 + row * mapSource.Stride, pixels, row * bytes, bytes);
+                    Marshal.Copy(mapSource.Scan0 + row * mapSource.Stride, pixels, row * rowBytes, rowBytes);
                 }
             }
             finally
